@@ -1,0 +1,92 @@
+using System;
+using Microsoft.Xna.Framework;
+
+namespace FUS2RTTM
+{
+    class ObjectSpawner
+    {
+        private float _enemySpawnRate;
+        private float _powerupSpawnRate;
+        private float _staticObjectSpawnRate;
+
+        //Time since last object type was spawned
+        private float _dtEnemy;
+        private float _dtPowerup;
+        private float _dtStaticObject;
+
+        public ObjectSpawner()
+        {
+            // Each rate is a base delay in milliseconds; update adds a random 1000 to 2999 ms, so
+            // with the default an enemy appears every 2 to 4 seconds.
+            _enemySpawnRate = 1000; //1000 milliseconds
+            _powerupSpawnRate = 1000;
+            _staticObjectSpawnRate = 1000;
+        }
+
+        public void setEnemySpawnRate ( float spawnRate) {
+            _enemySpawnRate = spawnRate;
+        }
+
+        public void setPowerupSpawnRate ( float spawnRate) {
+            _powerupSpawnRate = spawnRate;
+        }
+
+        public void setStaticObjectSpawnRate ( float spawnRate) {
+            _staticObjectSpawnRate = spawnRate;
+        }
+
+
+        /// <summary>
+        /// The static object timer grows here but never triggers a spawn.
+        /// </summary>
+        public void update(GameTime gameTime)
+        {
+            // A new Random each frame is seeded from the clock, so two frames in the same clock
+            // tick draw the same numbers.
+            Random rndGen = new Random();
+
+            // Milliseconds is only the millisecond component of the elapsed time, so a frame of a
+            // second or longer adds less than its real length.
+            long time = gameTime.ElapsedGameTime.Milliseconds;
+            _dtEnemy += time;
+            _dtPowerup += time;
+            _dtStaticObject += time;
+
+            if(_dtEnemy > _enemySpawnRate + rndGen.Next(1000, 3000))
+            {
+                // Enemies and power-ups start at the right screen edge at floor height and are
+                // moved left by their own update.
+                CharacterNonPlayable bullgang = new CharacterNonPlayable(340, 140, Globals._screenWidth, Globals._floorHeight);
+                bullgang.setVelocityScale(0.8f);
+                Globals._enemiesList.Add(bullgang);
+                _dtEnemy = 0;
+            }
+
+            if (_dtPowerup > _powerupSpawnRate + rndGen.Next(1000, 3000))
+            {
+                Globals.PowerUpType typePowerup = Globals.PowerUpType.BUNNY;
+                // Next(0, 4) returns 0 to 3, so each of the four types is equally likely and the
+                // default branch is never taken.
+                switch (rndGen.Next(0, 4)) {
+                    case 0:
+                        typePowerup = Globals.PowerUpType.BUNNY;
+                        break;
+                    case 1:
+                        typePowerup = Globals.PowerUpType.COFFEE;
+                        break;
+                    case 2:
+                        typePowerup = Globals.PowerUpType.DONUTS;
+                        break;
+                    case 3:
+                        typePowerup = Globals.PowerUpType.JACKS;
+                        break;
+                    default:
+                        break;
+                }
+                PowerUp powerup = new PowerUp(typePowerup, 128, 128, Globals._screenWidth, Globals._floorHeight);
+                Globals._powerUpList.Add(powerup);
+                _dtPowerup = 0;
+            }
+        }
+    }
+}
