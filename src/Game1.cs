@@ -146,22 +146,25 @@ namespace FUS2RTTM
         /// <param name="gameTime">Provides a snapshot of timing values.</param>
         protected override void Update(GameTime gameTime)
         {
-            // This runs on every Update, whatever the game state. ElapsedGameTime.Milliseconds is
+            // This runs only while the run is on. ElapsedGameTime.Milliseconds is
             // only the millisecond part (0 to 999) of the frame time.
-            Globals.TimeRemaining -= gameTime.ElapsedGameTime.Milliseconds;
-            // The cast drops the fraction on each frame, so a per-frame product of 0.8 adds
-            // nothing to the distance.
-            Globals.DistanceCovered += (int)(Globals.Speed * gameTime.ElapsedGameTime.Milliseconds);
+            if (Globals._gameState == Globals.GameState.GAME)
+            {
+                Globals.TimeRemaining -= gameTime.ElapsedGameTime.Milliseconds;
+                // The cast drops the fraction on each frame, so a per-frame product of 0.8 adds
+                // nothing to the distance.
+                Globals.DistanceCovered += (int)(Globals.Speed * gameTime.ElapsedGameTime.Milliseconds);
 
-			if (Globals.DistanceCovered > Globals.DistanceGoal) {
-				Globals._gameState = Globals.GameState.END_GOOD;
-			}
+                if (Globals.DistanceCovered > Globals.DistanceGoal) {
+                    Globals._gameState = Globals.GameState.END_GOOD;
+                }
 
-			// This check comes after the win check, so if both hold in the same frame the game
-			// ends as lost.
-			if (Globals.TimeRemaining <= 0) {
-				Globals._gameState = Globals.GameState.END_BAD;
-			}
+                // This check comes after the win check, so if both hold in the same frame the game
+                // ends as lost.
+                if (Globals.TimeRemaining <= 0) {
+                    Globals._gameState = Globals.GameState.END_BAD;
+                }
+            }
 			// Collisions are tested against positions already moved in this same frame.
 			GameManager.Input (this);
             GameManager.update(gameTime);

@@ -205,13 +205,7 @@ namespace FUS2RTTM
                 }
                 foreach (CollidableObject collision in projectileCollisions)
                 {
-                    // Only enemies are tested here, so this branch does not run unless an enemy is
-                    // itself a SpinningProjectile.
-                    if(collision.GetType() == typeof(SpinningProjectile))
-                    {
-                        SpinningProjectile spinProj = (SpinningProjectile) collision;
-                        spinProj.collideWithEnemy();
-                    }
+                    projectile.collideWithEnemy();
 
                     collision.terminate();
                  
