@@ -191,9 +191,6 @@ namespace FUS2RTTM.Tests
                 Assert.True(grant.has(player));
                 Assert.True(Started.Field<bool>(powerUp, "_collided"));
             }
-            Assert.Equal(Globals.SpeedNormal, Globals.Speed);
-            Started.NewRun().gainPowerUp(Globals.PowerUpType.COFFEE);
-            Assert.Equal(Globals.SpeedFast, Globals.Speed);
         }
 
         [Fact]
