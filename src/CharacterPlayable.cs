@@ -9,6 +9,7 @@ namespace FUS2RTTM
         private ActionState _currentState;
         private RunState _currentRunState;
         private int _jumpOffset;
+        private bool _isPowerJump;
 
         private int _actionTimeRemaining;
 
@@ -60,8 +61,10 @@ namespace FUS2RTTM
                             Globals.Sounds["jump"].Play();
                         }
                         // These durations must match totalJumpLength in update (2000 and 1300), or
-                        // the jump arc is computed against the wrong length.
-                        if (_powerJumpTimeRemaining > 0)
+                        // the jump arc is computed against the wrong length. The kind of jump is
+                        // kept for the whole jump, whatever happens to the power-up meanwhile.
+                        _isPowerJump = _powerJumpTimeRemaining > 0;
+                        if (_isPowerJump)
                         {
                             _actionTimeRemaining = 2000;
                         }
@@ -172,7 +175,7 @@ namespace FUS2RTTM
             if (_slowRunTimeRemaining > 0)
             {
                 _slowRunTimeRemaining -= gameTime.ElapsedGameTime.Milliseconds;
-                if (_slowRunTimeRemaining < 0)
+                if (_slowRunTimeRemaining <= 0)
                 {
                     // While coffee is active, the end of a slowdown leaves the speed alone. The
                     // coffee expiry below restores it.
@@ -212,7 +215,7 @@ namespace FUS2RTTM
                 _powerRunTimeRemaining -= gameTime.ElapsedGameTime.Milliseconds;
                 // When coffee ends during a slowdown, the player drops to slow speed rather than
                 // normal.
-                if (_powerRunTimeRemaining < 0)
+                if (_powerRunTimeRemaining <= 0)
                 {
                     if (_slowRunTimeRemaining > 0)
                     {
@@ -235,7 +238,7 @@ namespace FUS2RTTM
                 setCurrentAnimation("player_jumping");
                 int jumpHeightBeingUsed = Globals.JumpHeight;
                 int totalJumpLength = 1300;
-                if (_powerJumpTimeRemaining > 0)
+                if (_isPowerJump)
                 {
                     totalJumpLength = 2000;
                     jumpHeightBeingUsed = Globals.PowerJumpHeight;

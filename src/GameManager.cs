@@ -150,13 +150,13 @@ namespace FUS2RTTM
         }
 
         /// <summary>
-        /// Power-ups are never removed here, so the power-up set keeps growing after they leave the
-        /// screen.
+        /// Collected power-ups are removed here, but not those that only leave the screen.
         /// </summary>
         public static void cleanup()
         {
             Globals._infoMessage.RemoveWhere(InfoMessage.isMessageDone);
             Globals._projectileList.RemoveWhere(CollidableObject.shouldDestroy);
+            Globals._powerUpList.RemoveWhere(CollidableObject.shouldDestroy);
             Globals._enemiesList.RemoveWhere(CollidableObject.shouldDestroy);
         }
 
@@ -193,6 +193,7 @@ namespace FUS2RTTM
                     PowerUp powerUp = (PowerUp)collision;
                     powerUp.collideWithPlayer();
                     Globals._fatUnicornWearer.gainPowerUp(powerUp.getPowerUpType());
+                    powerUp.terminate();
                 }
             }
 

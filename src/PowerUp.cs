@@ -66,8 +66,8 @@ namespace FUS2RTTM
         }
 
         /// <summary>
-        /// The sound plays only on the first touch, but the power-up stays in the list, so the
-        /// player gains it again on each frame of overlap.
+        /// The sound plays only on the first touch; checkCollisions then ends the power-up, so the
+        /// player gains it once.
         /// </summary>
         public void collideWithPlayer()
         {

@@ -105,6 +105,15 @@ namespace FUS2RTTM.Tests
             Assert.Equal(300, Started.Field<int>(player, "_jumpOffset"));
             game.Step(50, 20);
             Assert.Equal(0, Started.Field<int>(player, "_jumpOffset"));
+
+            // Donuts that run out 100 ms into a power jump leave it its arc.
+            for (int i = 0; i < 4; i++)
+            {
+                player.update(Started.Ms(975));
+            }
+            player.performAction(Globals.Action.JUMP);
+            player.update(Started.Ms(200));
+            Assert.Equal(60, Started.Field<int>(player, "_jumpOffset"));
         }
 
         [Fact]
@@ -166,9 +175,9 @@ namespace FUS2RTTM.Tests
             Assert.True(Started.Field<bool>(enemy, "_collided"));
 
             Globals._enemiesList.Remove(enemy);
-            game.Step(16, 31);
+            game.Step(20, 24);
             Assert.Equal(Globals.SpeedSlow, Globals.Speed);
-            game.Step(16);
+            game.Step(20);
             Assert.Equal(Globals.SpeedNormal, Globals.Speed);
         }
 
@@ -190,6 +199,7 @@ namespace FUS2RTTM.Tests
                 Started.Game.Step(16);
                 Assert.True(grant.has(player));
                 Assert.True(Started.Field<bool>(powerUp, "_collided"));
+                Assert.DoesNotContain(powerUp, Globals._powerUpList);
             }
         }
 

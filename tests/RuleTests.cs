@@ -83,9 +83,9 @@ namespace FUS2RTTM.Tests
             Assert.Equal(Globals.SpeedNormal, Globals.Speed);
 
             player.gainPowerUp(Globals.PowerUpType.COFFEE);
-            for (int i = 0; i < 438; i++)
+            for (int i = 0; i < 350; i++)
             {
-                player.update(Started.Ms(16));
+                player.update(Started.Ms(20));
             }
             Assert.Equal(Globals.SpeedNormal, Globals.Speed);
         }
