@@ -16,9 +16,7 @@ namespace FUS2RTTM
 
         public Animation getEnemyAnimation()
         {
-            // The seed is the current second, so enemies created within the same second get the
-            // same first roll and the same look.
-            Random rand = new Random(System.DateTime.Now.Second);
+            Random rand = new Random();
        
             // Next's upper bound is exclusive, giving 1 to 4. Every case is covered, so the result
             // is never null.

@@ -52,9 +52,9 @@ namespace FUS2RTTM
             Vector2 fontShadow = new Vector2(_start.X - 1, _start.Y - 1);
             Vector2 origin = new Vector2(0, 0);
             Vector2 fontScale = new Vector2(1, 1);
-            spriteBatch.DrawString(_font, _text, fontPos, Color.White, 0, origin, fontScale, SpriteEffects.None, 0);
-            // The black copy is drawn last, over the white one, offset a pixel up and left.
+            // The black copy is drawn first, under the white one, offset a pixel up and left.
             spriteBatch.DrawString(_font, _text, fontShadow, Color.Black, 0, origin, fontScale, SpriteEffects.None, 0);
+            spriteBatch.DrawString(_font, _text, fontPos, Color.White, 0, origin, fontScale, SpriteEffects.None, 0);
         }
 
         public Boolean isTimeUp()

@@ -14,9 +14,14 @@ namespace FUS2RTTM
         private float _dtPowerup;
         private float _dtStaticObject;
 
+        //Random part of the wait for the next spawn, drawn again at each spawn
+        private static Random rndGen = new Random();
+        private int _enemyDelay = rndGen.Next(1000, 3000);
+        private int _powerupDelay = rndGen.Next(1000, 3000);
+
         public ObjectSpawner()
         {
-            // Each rate is a base delay in milliseconds; update adds a random 1000 to 2999 ms, so
+            // Each rate is a base delay in milliseconds; a random 1000 to 2999 ms is added, so
             // with the default an enemy appears every 2 to 4 seconds.
             _enemySpawnRate = 1000; //1000 milliseconds
             _powerupSpawnRate = 1000;
@@ -41,10 +46,6 @@ namespace FUS2RTTM
         /// </summary>
         public void update(GameTime gameTime)
         {
-            // A new Random each frame is seeded from the clock, so two frames in the same clock
-            // tick draw the same numbers.
-            Random rndGen = new Random();
-
             // Milliseconds is only the millisecond component of the elapsed time, so a frame of a
             // second or longer adds less than its real length.
             long time = gameTime.ElapsedGameTime.Milliseconds;
@@ -52,7 +53,7 @@ namespace FUS2RTTM
             _dtPowerup += time;
             _dtStaticObject += time;
 
-            if(_dtEnemy > _enemySpawnRate + rndGen.Next(1000, 3000))
+            if(_dtEnemy > _enemySpawnRate + _enemyDelay)
             {
                 // Enemies and power-ups start at the right screen edge at floor height and are
                 // moved left by their own update.
@@ -60,9 +61,10 @@ namespace FUS2RTTM
                 bullgang.setVelocityScale(0.8f);
                 Globals._enemiesList.Add(bullgang);
                 _dtEnemy = 0;
+                _enemyDelay = rndGen.Next(1000, 3000);
             }
 
-            if (_dtPowerup > _powerupSpawnRate + rndGen.Next(1000, 3000))
+            if (_dtPowerup > _powerupSpawnRate + _powerupDelay)
             {
                 Globals.PowerUpType typePowerup = Globals.PowerUpType.BUNNY;
                 // Next(0, 4) returns 0 to 3, so each of the four types is equally likely and the
@@ -86,6 +88,7 @@ namespace FUS2RTTM
                 PowerUp powerup = new PowerUp(typePowerup, 128, 128, Globals._screenWidth, Globals._floorHeight);
                 Globals._powerUpList.Add(powerup);
                 _dtPowerup = 0;
+                _powerupDelay = rndGen.Next(1000, 3000);
             }
         }
     }
