@@ -56,7 +56,7 @@ namespace FUS2RTTM
             this.b_loop = loop;
             this.timestep = timestep;
             int framesPerRow;
-            int framesPerCol;
+            int columnIndex;
             int rowIndex;
             
             Texture2D asset = Globals.Textures[asset_name];
@@ -73,9 +73,9 @@ namespace FUS2RTTM
             {
                 Rectangle r = new Rectangle();
                 // Frame indices run across rows; with 7 per row, frame 9 is column 2 of row 1.
-                framesPerCol = i % framesPerRow;
+                columnIndex = i % framesPerRow;
                 rowIndex = (i) / framesPerRow;
-                r.X = clipWidth * framesPerCol;
+                r.X = clipWidth * columnIndex;
                 r.Y = clipHeight * rowIndex;
                 r.Width = clipWidth;
                 r.Height = clipHeight;

@@ -32,10 +32,10 @@ namespace FUS2RTTM {
         }
 
         public override void draw(SpriteBatch spriteBatch) {
-            // Despite its name, this rectangle is where the frame is drawn on screen; the
-            // animation supplies the source clip.
-            Rectangle sourceRect = new Rectangle((int) _position.X, (int) _position.Y, _cWidth, _cHeight);
-            getCurrentAnimation().draw(sourceRect, spriteBatch);
+            // This rectangle is where the frame is drawn on screen; the animation supplies the
+            // source clip.
+            Rectangle destinationRect = new Rectangle((int) _position.X, (int) _position.Y, _cWidth, _cHeight);
+            getCurrentAnimation().draw(destinationRect, spriteBatch);
         }
     }
 }

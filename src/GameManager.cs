@@ -171,14 +171,14 @@ namespace FUS2RTTM
         {
             //Player v. Enemies
             HashSet<CollidableObject> collisions = Collider.checkCollisions(Globals._fatUnicornWearer, Globals._enemiesList);
-            foreach (CollidableObject collsion in collisions)
+            foreach (CollidableObject collision in collisions)
             {
                 // The player is hurt once for each overlapping enemy on every frame the overlap
                 // lasts.
                 Globals._fatUnicornWearer.hurtByEnemy();
-                if(collsion.GetType() == typeof(CharacterNonPlayable))
+                if(collision.GetType() == typeof(CharacterNonPlayable))
                 {
-                    CharacterNonPlayable cnp = (CharacterNonPlayable)collsion;
+                    CharacterNonPlayable cnp = (CharacterNonPlayable)collision;
                     cnp.collideWithPlayer();
                 }
             }

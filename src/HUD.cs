@@ -66,20 +66,20 @@ namespace FUS2RTTM
 
             bool jump = Globals._fatUnicornWearer.hasPowerUpJump();
             bool speed = Globals._fatUnicornWearer.hasPowerUpSpeed();
-            bool anim = Globals._fatUnicornWearer.hasPowerUpThrow();
+            bool throwing = Globals._fatUnicornWearer.hasPowerUpThrow();
             bool spikes = Globals._fatUnicornWearer.hasPowerUpSpikes();
             // Icons for power-ups the player lacks are drawn at 30% opacity instead of being
             // hidden, so all four slots always show.
             spriteBatch.Draw(Globals.Textures[PowerUp.getTextureKey(Globals.PowerUpType.DONUTS)], _rectPowerJump, Color.White * (jump ? 1 : 0.3f));
             spriteBatch.Draw(Globals.Textures[PowerUp.getTextureKey(Globals.PowerUpType.COFFEE)], _rectPowerSpeed, Color.White * (speed ? 1 : 0.3f));
-            spriteBatch.Draw(Globals.Textures[PowerUp.getTextureKey(Globals.PowerUpType.BUNNY)], _rectPowerThrow, Color.White * (anim ? 1 : 0.3f));
+            spriteBatch.Draw(Globals.Textures[PowerUp.getTextureKey(Globals.PowerUpType.BUNNY)], _rectPowerThrow, Color.White * (throwing ? 1 : 0.3f));
             spriteBatch.Draw(Globals.Textures[PowerUp.getTextureKey(Globals.PowerUpType.JACKS)], _rectPowerSpike, Color.White * (spikes ? 1 : 0.3f));
 
             int timeRemainSec = (int) (Globals.TimeRemaining/1000);
             // Only the tenths digit is kept: 12345 ms gives 12 seconds and (345)/100 = 3, shown as
             // "12.3".
-            int timeRemainMiliSec = (int) (Globals.TimeRemaining - (timeRemainSec*1000))/100;
-            string outputTime = String.Format("Time Remaining: {0}.{1}", timeRemainSec, timeRemainMiliSec);
+            int timeRemainTenths = (int) (Globals.TimeRemaining - (timeRemainSec*1000))/100;
+            string outputTime = String.Format("Time Remaining: {0}.{1}", timeRemainSec, timeRemainTenths);
             spriteBatch.DrawString(Globals._font, outputTime, _posTimeRemaining, Color.White);
 
             // Distance is shown in units of ten game pixels, so the default goal of 20000 reads as
