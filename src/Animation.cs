@@ -66,7 +66,7 @@ namespace FUS2RTTM
 
             // Any partial column at the right of the sheet is dropped; a 1000 wide sheet with 128
             // wide clips gives 7 frames per row.
-            framesPerRow = (int) width/ clipWidth;
+            framesPerRow = width / clipWidth;
             
 
             for (int i = startFrameIndex; i < startFrameIndex + frames; i++)
@@ -74,7 +74,7 @@ namespace FUS2RTTM
                 Rectangle r = new Rectangle();
                 // Frame indices run across rows; with 7 per row, frame 9 is column 2 of row 1.
                 columnIndex = i % framesPerRow;
-                rowIndex = (i) / framesPerRow;
+                rowIndex = i / framesPerRow;
                 r.X = clipWidth * columnIndex;
                 r.Y = clipHeight * rowIndex;
                 r.Width = clipWidth;

@@ -71,8 +71,7 @@ namespace FUS2RTTM
             // The enemy moves left by Globals.Speed times the scale pixels per millisecond. A
             // scale of 1 uses the same factor as DistanceCovered.
             float distanceMoved = (gameTime.ElapsedGameTime.Milliseconds * (Globals.Speed * _speedScale));
-            float _newX = _position.X - distanceMoved;
-            _position.X = _newX;
+            _position.X -= distanceMoved;
             
 
         }

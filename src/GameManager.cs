@@ -45,8 +45,7 @@ namespace FUS2RTTM
 
         public static void update(GameTime gameTime)
         {
-            Globals.GameState state = Globals._gameState;
-            switch(state)
+            switch(Globals._gameState)
             {
                 case Globals.GameState.TITLE:
                     Globals._title.update(gameTime);
@@ -101,8 +100,7 @@ namespace FUS2RTTM
         {
             Rectangle screen = new Rectangle(0, 0, Globals._screenWidth, Globals._screenHeight);
 
-            Globals.GameState state = Globals._gameState;
-            switch (state)
+            switch (Globals._gameState)
             {
                 case Globals.GameState.TITLE:
                     Globals._title.draw(spriteBatch);

@@ -75,10 +75,10 @@ namespace FUS2RTTM
             spriteBatch.Draw(Globals.Textures[PowerUp.getTextureKey(Globals.PowerUpType.BUNNY)], _rectPowerThrow, Color.White * (throwing ? 1 : 0.3f));
             spriteBatch.Draw(Globals.Textures[PowerUp.getTextureKey(Globals.PowerUpType.JACKS)], _rectPowerSpike, Color.White * (spikes ? 1 : 0.3f));
 
-            int timeRemainSec = (int) (Globals.TimeRemaining/1000);
+            int timeRemainSec = Globals.TimeRemaining/1000;
             // Only the tenths digit is kept: 12345 ms gives 12 seconds and (345)/100 = 3, shown as
             // "12.3".
-            int timeRemainTenths = (int) (Globals.TimeRemaining - (timeRemainSec*1000))/100;
+            int timeRemainTenths = (Globals.TimeRemaining - (timeRemainSec*1000))/100;
             string outputTime = String.Format("Time Remaining: {0}.{1}", timeRemainSec, timeRemainTenths);
             spriteBatch.DrawString(Globals._font, outputTime, _posTimeRemaining, Color.White);
 

@@ -40,8 +40,7 @@ namespace FUS2RTTM
 
             //update position
             float movement = (gameTime.ElapsedGameTime.Milliseconds / 1000f) * _velocity;
-            float newX = (_position.X + movement); ;
-            _position.X = newX;
+            _position.X += movement;
 
         }
 

@@ -91,9 +91,6 @@ namespace FUS2RTTM
             //Sets screen to the size of screen
             Rectangle screen = new Rectangle(0, 0, Globals._screenWidth, Globals._screenHeight);
 
-            //Defines and sets our color
-            Color baseColor = new Color(255, 255, 255, (int)0);
-
             //Draws our first screen
             spriteBatch.Draw(screen1, screen, Color.White);
 
