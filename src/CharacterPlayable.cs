@@ -60,17 +60,16 @@ namespace FUS2RTTM
                         {
                             Globals.Sounds["jump"].Play();
                         }
-                        // These durations must match totalJumpLength in update (2000 and 1300), or
-                        // the jump arc is computed against the wrong length. The kind of jump is
-                        // kept for the whole jump, whatever happens to the power-up meanwhile.
+                        // The kind of jump is kept for the whole jump, whatever happens to the
+                        // power-up meanwhile.
                         _isPowerJump = _powerJumpTimeRemaining > 0;
                         if (_isPowerJump)
                         {
-                            _actionTimeRemaining = 2000;
+                            _actionTimeRemaining = (int)Globals.Action.POWER_JUMP;
                         }
                         else
                         {
-                            _actionTimeRemaining = 1300;
+                            _actionTimeRemaining = (int)Globals.Action.JUMP;
                         }
                         _currentState = ActionState.JUMP;
                     }
@@ -78,7 +77,7 @@ namespace FUS2RTTM
                     if (action == Globals.Action.DUCK)
                     {
                         _currentState = ActionState.CROUCH;
-                        _actionTimeRemaining = 800; 
+                        _actionTimeRemaining = (int)Globals.Action.DUCK;
                     }
                     //if throw
                     if (action == Globals.Action.THROW)
@@ -95,7 +94,7 @@ namespace FUS2RTTM
                             // Because it is drawn around its centre, its centre sits there.
                             GameManager.spawnSpinningProjectile((int)_position.X + _cWidth, (int)_position.Y, 650);
                             _currentState = ActionState.THROW;
-                            _actionTimeRemaining = 300;
+                            _actionTimeRemaining = (int)Globals.Action.THROW;
                         }
                     }
                     break;
@@ -111,19 +110,19 @@ namespace FUS2RTTM
             switch (powerUp)
             {
 				case Globals.PowerUpType.BUNNY:
-					_powerThrowTimeRemaining = 8000; // 8 seconds
+					_powerThrowTimeRemaining = (int)Globals.PowerUpType.BUNNY; // 8 seconds
                     break;
 				case Globals.PowerUpType.COFFEE:
-					_powerRunTimeRemaining = 7000; // 7 seconds
+					_powerRunTimeRemaining = (int)Globals.PowerUpType.COFFEE; // 7 seconds
 					_currentRunState = RunState.FAST_RUN;
 					Globals.Speed = Globals.SpeedFast;
                     break;
 				case Globals.PowerUpType.DONUTS:
-					_powerJumpTimeRemaining = 6000; // 6 seconds
+					_powerJumpTimeRemaining = (int)Globals.PowerUpType.DONUTS; // 6 seconds
                         
                     break;
 				case Globals.PowerUpType.JACKS:
-					_powerSpikeTimeRemaining = 5000; // 5 seconds
+					_powerSpikeTimeRemaining = (int)Globals.PowerUpType.JACKS; // 5 seconds
                     break;
             }
         }
@@ -132,7 +131,7 @@ namespace FUS2RTTM
         {
             // The slow timer is set even while the coffee power-up is active. If coffee runs out
             // first, the remaining slow time then applies.
-            _slowRunTimeRemaining = 500; // .5 sec
+            _slowRunTimeRemaining = (int)Globals.Penalty.SLOW; // .5 sec
             if (_currentRunState != RunState.FAST_RUN)
             {
                 _currentRunState = RunState.SLOW_RUN;
@@ -237,10 +236,10 @@ namespace FUS2RTTM
             {
                 setCurrentAnimation("player_jumping");
                 int jumpHeightBeingUsed = Globals.JumpHeight;
-                int totalJumpLength = 1300;
+                int totalJumpLength = (int)Globals.Action.JUMP;
                 if (_isPowerJump)
                 {
-                    totalJumpLength = 2000;
+                    totalJumpLength = (int)Globals.Action.POWER_JUMP;
                     jumpHeightBeingUsed = Globals.PowerJumpHeight;
                 }
                 // The arc rises and falls linearly and peaks at half time. For 1300 ms and height

@@ -15,8 +15,7 @@ namespace FUS2RTTM
         public enum Action
         {
             /// <summary>
-            /// The Action values are numbers passed along with each action and are not used in any
-            /// of this code.
+            /// The Action values are how long each action lasts, in milliseconds.
             /// </summary>
             JUMP = 1300,
             POWER_JUMP = 2000,
@@ -33,7 +32,7 @@ namespace FUS2RTTM
         }
 
         /// <summary>
-        /// SLOW carries the value 500 and is not read in this code.
+        /// SLOW is how long a hit slows the run, in milliseconds.
         /// </summary>
         public enum Penalty
         {
@@ -110,7 +109,7 @@ namespace FUS2RTTM
         public static float SpeedSlow = 0.15f;
 
         /// <summary>
-        /// The PowerUpType values are plain numbers; nothing in this code reads them, and
+        /// The PowerUpType values are how long each power-up lasts, in milliseconds;
         /// getTextureKey maps each type to its texture.
         /// </summary>
         public enum PowerUpType
