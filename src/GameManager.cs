@@ -49,8 +49,8 @@ namespace FUS2RTTM
             {
                 case Globals.GameState.TITLE:
                     Globals._title.update(gameTime);
-                    // The state moves from TITLE to GAME only here; nothing in these files sets an
-                    // ending state.
+                    // The state moves from TITLE to GAME only here; Game1.Update sets the ending
+                    // states.
                     if(Globals._title.isDone())
                     {
                         Globals._gameState = Globals.GameState.GAME;

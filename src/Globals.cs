@@ -76,8 +76,7 @@ namespace FUS2RTTM
         //Constants
         public static int JumpHeight;
         /// <summary>
-        /// These two are never given a value in this code, so they read as 0 until something
-        /// assigns them.
+        /// Game1.Initialize sets these two from the screen height; they read as 0 until then.
         /// </summary>
         public static int PowerJumpHeight;
        
@@ -124,8 +123,8 @@ namespace FUS2RTTM
         public static ObjectSpawner _spawnMaster = new ObjectSpawner();
 
         /// <summary>
-        /// The goal and time limit are only read by the HUD here; nothing in these files ends the
-        /// run when either is reached.
+        /// Game1.Update ends the run as won past the goal and as lost when the time is up; the HUD
+        /// shows what is left of both.
         /// </summary>
         public static int DistanceGoal = 20000; //In game pixels 
         public static int DistanceCovered = 0; //In game pixels
